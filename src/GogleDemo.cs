@@ -1,0 +1,96 @@
+using System;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+ 
+
+
+
+/// <summary>
+/// Single instance that persists across scenes and writes first-run defaults.
+/// </summary>
+public class GogleDemo : MonoBehaviour {
+
+
+      private static GogleDemo instance;
+    public static GogleDemo Instance
+    {
+        get
+        {
+            return instance;
+        }
+    }
+    void Awake()
+    {
+        // A copy brought back by reloading this scene destroys itself, so the defaults are not
+        // written a second time.
+        if (instance != null && instance != this)
+        {
+            Destroy(this.gameObject);
+            return;
+        }
+        else
+        {
+            instance = this;
+        }
+        DontDestroyOnLoad(this.gameObject);
+    }
+ 
+
+    // Start is called before the first frame update
+    void Start()
+    {
+       
+        // Wipes all saved prefs, so the first-run check below always passes and progress resets on
+        // every launch.
+        PlayerPrefs.DeleteAll();
+
+        // An unset key reads as 0, which marks a first run; 12345 is written at the end as the
+        // marker.
+        if (PlayerPrefs.GetInt("FirstTimeInstall") == 0)
+        {
+            PlayerPrefs.SetInt("GetCoins", 200);
+            PlayerPrefs.SetInt("0price", 0);
+            PlayerPrefs.SetInt("1price", 2500);
+            PlayerPrefs.SetInt("2price", 4200);
+            PlayerPrefs.SetInt("3price", 5500);
+
+            // 1 means the truck is unlocked; only truck 0 starts available.
+            PlayerPrefs.SetInt("0UnLock", 1);
+            PlayerPrefs.SetInt("1UnLock", 0);
+            PlayerPrefs.SetInt("2UnLock", 0);
+            PlayerPrefs.SetInt("3UnLock", 0);
+
+
+            PlayerPrefs.SetInt("CarUnlock1", 4);
+            PlayerPrefs.SetInt("CarUnlock2", 10);
+            PlayerPrefs.SetInt("CarUnlock3", 14);
+
+            PlayerPrefs.SetInt("Total_Coin", 300);
+            PlayerPrefs.SetInt("unlockLevel", 20);
+
+
+            PlayerPrefs.SetInt("Level", 1); //Default Level
+
+            // Four trucks, indices 0 to 3, each with speed, brake and steering upgrades starting
+            // at level 0.
+            for (int i = 0; i < 4; i++)
+            {
+                PlayerPrefs.SetInt("CarSpeedLevel" + i, 0);
+                PlayerPrefs.SetInt("CarBrakeLevel" + i, 0);
+                PlayerPrefs.SetInt("CarSteeringLevel" + i, 0);
+
+            }
+            PlayerPrefs.SetInt("FirstTimeInstall", 12345); //Default value   
+
+
+        }
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}
