@@ -10,11 +10,11 @@ using Object = UnityEngine.Object;
 /// <summary>
 /// Single instance that persists across scenes and writes first-run defaults.
 /// </summary>
-public class GogleDemo : MonoBehaviour {
+public class GoogleMobileAdsDemoScript : MonoBehaviour {
 
 
-      private static GogleDemo instance;
-    public static GogleDemo Instance
+      private static GoogleMobileAdsDemoScript instance;
+    public static GoogleMobileAdsDemoScript Instance
     {
         get
         {
@@ -92,5 +92,57 @@ public class GogleDemo : MonoBehaviour {
     void Update()
     {
         
+    }
+
+    public void HideBannerTop()
+    {
+        AdNetwork.HideBanner("top");
+    }
+    public void ShowBannerAds()
+    {
+        AdNetwork.ShowBanner("bottom");
+    }
+    public void HideBannerAds()
+    {
+        AdNetwork.HideBanner("bottom");
+    }
+    public void Show_I()
+    {
+        AdNetwork.ShowInterstitial();
+    }
+    public void Show_R()
+    {
+        AdNetwork.ShowRewardedVideo(Rewarded);
+    }
+
+    /// <summary>
+    /// The flag that PLAY_AREA sets just before the video says what it pays, and is cleared once
+    /// used; with neither, as in the menus, the video pays "GetCoins" coins.
+    /// </summary>
+    void Rewarded()
+    {
+        if (PlayerPrefs.GetInt("Time") == 1)
+        {
+            PlayerPrefs.SetInt("Time", 0);
+            GameObject.FindGameObjectWithTag("MainCamera").GetComponent<PLAY_AREA>().Givefull_Time();
+        }
+        else if (PlayerPrefs.GetInt("GameOver") == 1)
+        {
+            PlayerPrefs.SetInt("GameOver", 0);
+            GameObject.FindGameObjectWithTag("MainCamera").GetComponent<PLAY_AREA>().Givefull_Life();
+        }
+        else
+        {
+            PlayerPrefs.SetInt("Total_Coin", PlayerPrefs.GetInt("Total_Coin") + PlayerPrefs.GetInt("GetCoins"));
+        }
+    }
+
+    public void MoreGames()
+    {
+        Application.OpenURL("market://search?q=pub:App+Studio");
+    }
+    public void RateUs()
+    {
+        Application.OpenURL("market://details?id=com.appstudio.truckparking");
     }
 }
