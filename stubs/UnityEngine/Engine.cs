@@ -28,6 +28,7 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
+			objects.ForEach(g => g.destroyed = true);
 			objects.Clear();
 			destroying.Clear();
 			coroutines.Clear();
