@@ -49,7 +49,9 @@ public class Host
 				});
 				break;
 			case "load":
+				// The switch at the end of one frame, and the new scene's first frame.
 				SceneManager.LoadScene(argument);
+				Engine.Frame(FrameTime);
 				Engine.Frame(FrameTime);
 				break;
 			case "show": Show(); break;

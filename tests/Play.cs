@@ -12,23 +12,35 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-static class Play
+class Play
 {
 	static readonly int Responder = Respond();
 	static readonly int Closed = ClosedPort();
+	readonly StringWriter output = new StringWriter();
+	readonly Host host;
 
-	// Runs the commands, one a line, from the start; returns what was printed, cut at each "show" so
-	// that the last screen is the last element.
-	public static string[] Run(string commands, bool internet = false)
+	// Starts the game; the internet check passes only where internet is true.
+	public Play(bool internet = false)
 	{
 		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + (internet ? Responder : Closed));
-		var output = new StringWriter();
-		var host = new Host(output);
+		host = new Host(output);
+	}
+
+	// Runs the commands, one a line; returns what they printed, cut before each screen shown, so
+	// that the last screen is the last element.
+	public string[] Do(string commands)
+	{
+		int start = output.GetStringBuilder().Length;
 		foreach (string line in commands.Split('\n'))
 		{
 			if (!host.Run(line)) break;
 		}
-		return output.ToString().Split("scene ");
+		return output.ToString().Substring(start).Split("scene ");
+	}
+
+	public static string[] Run(string commands, bool internet = false)
+	{
+		return new Play(internet).Do(commands);
 	}
 
 	// The commands from the menu that reach the race on that level.
