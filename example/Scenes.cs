@@ -95,6 +95,7 @@ static class Scenes
 
 		var parking = new GameObject("ParkingLoding");
 		Image parkL = UI<Image>("ParkL");
+		parkL.fillAmount = 0;
 		parkL.transform.parent = parking.transform;
 		RawImage hint = UI<RawImage>("CheckPoint");
 		Collider ground = new GameObject("Ground").AddComponent<Collider>();
@@ -130,7 +131,7 @@ static class Scenes
 		level.AllCheckPoints = Enumerable.Range(1, 25).Select(n =>
 		{
 			Transform group = Hidden("CheckPoints" + n);
-			for (int i = 0; i < 2; i++) Child(group.gameObject, "CheckPoint").AddComponent<Collider>();
+			for (int i = 0; i < 3; i++) Child(group.gameObject, "CheckPoint").AddComponent<Collider>();
 			return group;
 		}).ToArray();
 		foreach (string tag in new[] { "Barrel", "City", "Water" })

@@ -106,6 +106,7 @@ public class BRAVELINSmoothCamera : MonoBehaviour
 			angle=0;
 			distance = 0.0f;
 			height = 8.0f;
+			target.GetComponentInChildren<Camera>().enabled = false;
 			for (int i = 0; i < 6; i++) {
 				AngleImage [i].texture = BlackAngleSpr[i];
 			}
@@ -241,6 +242,14 @@ public class BRAVELINSmoothCamera : MonoBehaviour
 	}
 	void LateUpdate()
 	{
-		
+		// Eases toward "height" above the truck and "distance" behind it, turned by "angle" about
+		// the truck's Y axis, then looks at the truck.
+		float wantedRotationAngle = target.eulerAngles.y + angle;
+		float wantedHeight = target.position.y + height;
+		float currentRotationAngle = Mathf.LerpAngle (transform.eulerAngles.y, wantedRotationAngle, rotationDamping * Time.deltaTime);
+		float currentHeight = Mathf.Lerp (transform.position.y, wantedHeight, heightDamping * Time.deltaTime);
+		Vector3 behind = target.position - Quaternion.Euler (0, currentRotationAngle, 0) * Vector3.forward * distance;
+		transform.position = new Vector3 (behind.x, currentHeight, behind.z);
+		transform.LookAt (target);
 	}
 }

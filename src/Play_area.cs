@@ -451,7 +451,7 @@ public void Game_Win(){
 		}
 	}
 	IEnumerator AD() {
-		yield return new WaitForSeconds(1.5f);
+		yield return new WaitForSecondsRealtime(1.5f);
 		GameObject AD=GameObject.Find("Mobile_AD");
 		if(AD){
 		GoogleMobileAdsDemoScript IAd = AD.GetComponent<GoogleMobileAdsDemoScript> ();

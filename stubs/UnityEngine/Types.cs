@@ -173,6 +173,14 @@ namespace UnityEngine
 		internal override bool keepWaiting { get { return Engine.time < until; } }
 	}
 
+	// Counts the frames' time whatever timeScale is.
+	public class WaitForSecondsRealtime : YieldInstruction
+	{
+		readonly double until;
+		public WaitForSecondsRealtime(float seconds) { until = Engine.realtime + seconds; }
+		internal override bool keepWaiting { get { return Engine.realtime < until; } }
+	}
+
 	// Sends the GET at once, through the proxy that http_proxy names; without one it sends nothing
 	// and fails, so that no run reaches off this machine.
 	public class WWW : YieldInstruction
