@@ -32,15 +32,15 @@ namespace UnityEngine
 		}
 		public static void DontDestroyOnLoad(Object o)
 		{
-			((o as Component)?.gameObject ?? (GameObject)o).persistent = true;
+			((GameObject)o).persistent = true;
 		}
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+		public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
 		{
-			GameObject copy = ((original as Component)?.gameObject ?? original as GameObject).Copy(null);
+			GameObject copy = original.Copy(null);
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			Engine.Awaken(copy);
-			return original is Component ? (T)(Object)copy.GetComponent(original.GetType()) : (T)(Object)copy;
+			return copy;
 		}
 	}
 
