@@ -1,5 +1,5 @@
 // Stand-in for the vehicle controller asset's car controller: no physics; the host sets the speed,
-// and the gear and engine are only held for the host to show.
+// the gear is held for the host to show, and the engine is only switched on or off.
 using System.Collections;
 using UnityEngine;
 
