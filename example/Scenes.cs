@@ -145,7 +145,7 @@ static class Scenes
 		Type[] plain = { typeof(Canvas), typeof(Text), typeof(Image), typeof(RawImage), typeof(Button), typeof(Animation) };
 		foreach (FieldInfo f in typeof(T).GetFields().Where(f => plain.Contains(f.FieldType) && f.GetValue(script) == null))
 		{
-			var ui = (Behaviour)typeof(Scenes).GetMethod("UI", BindingFlags.NonPublic | BindingFlags.Static).MakeGenericMethod(f.FieldType).Invoke(null, new object[] { f.Name });
+			var ui = (Behaviour)new GameObject(f.Name, typeof(RectTransform)).AddComponent(f.FieldType);
 			if (ui is Canvas) ui.enabled = false;
 			if (ui is Image image) image.fillAmount = 0;
 			f.SetValue(script, ui);

@@ -86,7 +86,7 @@ namespace UnityEngine
 				begun = false;
 				foreach (MonoBehaviour b in Behaviours().Where(b => !b.started))
 				{
-					if (!Runs(b) || b.started) continue;
+					if (!Runs(b)) continue;
 					b.started = begun = true;
 					b.Call("Start");
 				}

@@ -73,7 +73,7 @@ namespace UnityEngine
 		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 		internal Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c)); }
 		public T AddComponent<T>() where T : Component, new() { return (T)AddComponent(typeof(T)); }
-		internal Component AddComponent(Type type)
+		public Component AddComponent(Type type)
 		{
 			var c = (Component)Activator.CreateInstance(type);
 			c.gameObject = this;
@@ -175,13 +175,15 @@ namespace UnityEngine
 
 		internal void Call(string method, params object[] args)
 		{
-			MethodInfo m = GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			MethodInfo m = Method(method);
 			if (m != null && m.GetParameters().Length == args.Length) m.Invoke(this, args);
 		}
 
+		MethodInfo Method(string name) { return GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic); }
+
 		public Coroutine StartCoroutine(string methodName, object value = null)
 		{
-			MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			MethodInfo m = Method(methodName);
 			var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
 			var co = new Coroutine { owner = this, name = methodName, routine = routine };
 			Engine.coroutines.Add(co);
