@@ -137,6 +137,7 @@ public class ChooseLevel : MonoBehaviour {
 		} else {
 			NO_Internet.enabled = true;
 		}
+		www.Dispose ();
 		StopCoroutine("CheckInternetConnection");
 	}
 	IEnumerator FreebuttonF()

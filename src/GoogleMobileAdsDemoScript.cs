@@ -42,10 +42,6 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour {
     void Start()
     {
        
-        // Wipes all saved prefs, so the first-run check below always passes and progress resets on
-        // every launch.
-        PlayerPrefs.DeleteAll();
-
         // An unset key reads as 0, which marks a first run; 12345 is written at the end as the
         // marker.
         if (PlayerPrefs.GetInt("FirstTimeInstall") == 0)

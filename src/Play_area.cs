@@ -331,7 +331,8 @@ public void Game_Win(){
 	public void Full_Life(){
 		ClickSound ();
 		StartCoroutine ("CheckInternetConnection1");
-		// Disabled until Givefull_Life enables it again after the video.
+		// Disabled until Givefull_Life enables it again after the video, or until the check finds
+		// no internet or no ad object.
 		WatchVideoLife.interactable = false;
 	}
 	public void Givefull_Life(){
@@ -416,10 +417,14 @@ public void Game_Win(){
 			if(s){
 			GoogleMobileAdsDemoScript ad = s.GetComponent<GoogleMobileAdsDemoScript> ();
 			ad.Show_R ();
+			} else {
+				WatchVideoTime.interactable = true;
 			}
 		} else {
 			NO_Internet.enabled = true;
+			WatchVideoTime.interactable = true;
 		}
+		www.Dispose ();
 		StopCoroutine ("CheckInternetConnection"); 
 	}
 	IEnumerator CheckInternetConnection1() {
@@ -431,10 +436,14 @@ public void Game_Win(){
 			if(s){
 			GoogleMobileAdsDemoScript ad = s.GetComponent<GoogleMobileAdsDemoScript> ();
 			ad.Show_R ();
+			} else {
+				WatchVideoLife.interactable = true;
 			}
 		} else {
 			NO_Internet.enabled = true;
+			WatchVideoLife.interactable = true;
 		}
+		www.Dispose ();
 		StopCoroutine ("CheckInternetConnection1"); 
 	}
 	/// <summary>

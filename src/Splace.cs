@@ -255,6 +255,7 @@ public class Splace : MonoBehaviour {
 		} else {
 			NO_Internet.enabled = true;
 		}
+		www.Dispose ();
 		StopCoroutine ("CheckInternetConnection"); 
 	}
 	IEnumerator FreebuttonF(){

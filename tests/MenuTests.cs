@@ -13,6 +13,8 @@ public class MenuTests
 		Assert.Contains("banners none", screen);
 		Assert.Equal(20, PlayerPrefs.GetInt("unlockLevel"));
 		Assert.Equal(2500, PlayerPrefs.GetInt("1price"));
+		Play.Run("click Free_Clcik\nclick Watch_Click\nwait 1", true);
+		Assert.Contains("text CoinBox: 500", new Play(relaunch: true).Do("show")[^1]);
 	}
 
 	[Fact]

@@ -8,6 +8,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -19,9 +20,11 @@ class Play
 	readonly StringWriter output = new StringWriter();
 	readonly Host host;
 
-	// Starts the game; the internet check passes only where internet is true.
-	public Play(bool internet = false)
+	// Starts the game, newly installed unless relaunch keeps what the last run saved; the internet
+	// check passes only where internet is true.
+	public Play(bool internet = false, bool relaunch = false)
 	{
+		if (!relaunch) PlayerPrefs.DeleteAll();
 		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + (internet ? Responder : Closed));
 		host = new Host(output);
 	}

@@ -144,7 +144,10 @@ public class RaceTests
 		Assert.Contains("text Timer: 01:39", screen);
 		Assert.DoesNotContain("canvas", screen.Replace("canvas Canvas", ""));
 		Assert.Equal(0, PlayerPrefs.GetInt("Time") + PlayerPrefs.GetInt("GameOver"));
-		Assert.Contains("canvas NO_Internet", Play.Run(Play.Race(1) + "wait 44\nclick Full_Time\nwait 0.1\nshow")[^1]);
+		screen = Play.Run(Play.Race(1) + "wait 44\nclick Full_Time\nwait 0.1\nhit City\nhit City\nhit City\nhit City\nhit City\nclick Full_Life\nwait 0.1\nshow")[^1];
+		Assert.Contains("canvas NO_Internet", screen);
+		Assert.Contains("button WatchVideoTime: on", screen);
+		Assert.Contains("button WatchVideoLife: on", screen);
 	}
 
 	[Fact]

@@ -32,7 +32,6 @@ namespace UnityEngine
 			objects.Clear();
 			destroying.Clear();
 			coroutines.Clear();
-			PlayerPrefs.DeleteAll();
 			Time.timeScale = 1;
 			AudioListener.volume = 1;
 			time = realtime = 0;

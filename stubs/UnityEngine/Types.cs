@@ -182,7 +182,7 @@ namespace UnityEngine
 
 	// Sends the GET at once, through the proxy that http_proxy names; without one it sends nothing
 	// and fails, so that no run reaches off this machine.
-	public class WWW : YieldInstruction
+	public class WWW : YieldInstruction, IDisposable
 	{
 		public string error { get; }
 		internal override bool keepWaiting { get { return false; } }
@@ -206,5 +206,8 @@ namespace UnityEngine
 				error = e.Message;
 			}
 		}
+
+		// The response is released as soon as it is read, so nothing is left to free.
+		public void Dispose() { }
 	}
 }
