@@ -155,7 +155,7 @@ public class BRAVELINSmoothCamera : MonoBehaviour
 	{
 		int truckId = PlayerPrefs.GetInt ("MyTruck");
 		if (truckId == 0) {	
-			angle=90;;
+			angle=90;
 			height = 3f;
 			distance=6f;
 			target.GetComponentInChildren<Camera>().enabled = false;
@@ -180,7 +180,7 @@ public class BRAVELINSmoothCamera : MonoBehaviour
 	{
 		int truckId = PlayerPrefs.GetInt ("MyTruck");
 		if (truckId == 0) {	
-			angle=180;;
+			angle=180;
 			height = 3f;
 			distance=6f;
 			target.GetComponentInChildren<Camera>().enabled = false;
