@@ -103,8 +103,8 @@ public class ChooseLevel : MonoBehaviour {
 	{
 		// Hides the first "unlockLevel" locks, so Lock needs at least that many entries. An unset
 		// key hides none.
-		int unlockTime = PlayerPrefs.GetInt ("unlockLevel");
-		for (int m = 0; m < unlockTime; m++) {
+		int unlockLevel = PlayerPrefs.GetInt ("unlockLevel");
+		for (int m = 0; m < unlockLevel; m++) {
 			Lock [m].enabled = false;
 		}
 	}

@@ -109,12 +109,12 @@ public class ChosseTruck : MonoBehaviour {
 	}
 	public void Buy_YesClick()
 	{
-		int hi = PlayerPrefs.GetInt (_Current + "price");
+		int price = PlayerPrefs.GetInt (_Current + "price");
 		BuyCanvas.enabled = false;
 		// The purchase goes through when the price equals the balance, leaving 0 coins.
-		if (hi <= PlayerPrefs.GetInt ("Total_Coin")) 
+		if (price <= PlayerPrefs.GetInt ("Total_Coin")) 
 		{
-			PlayerPrefs.SetInt ("Total_Coin", PlayerPrefs.GetInt ("Total_Coin") - hi);
+			PlayerPrefs.SetInt ("Total_Coin", PlayerPrefs.GetInt ("Total_Coin") - price);
 			// Only the price is deducted and the unlock flag set. Neither the selection nor
 			// "MyTruck" changes.
 			PlayerPrefs.SetInt (_Current + "UnLock", 1);

@@ -57,9 +57,9 @@ public RCC_Camera Rcc_Cam;
 		}
 		GetComponent<Level> ().enabled = true;
 		VolumeONOFF ();
-		GameObject a1=GameObject.Find("Mobile_AD");
-		if(a1){
-		GoogleMobileAdsDemoScript  Ads=a1.GetComponent<GoogleMobileAdsDemoScript>();
+		GameObject adObject=GameObject.Find("Mobile_AD");
+		if(adObject){
+		GoogleMobileAdsDemoScript  Ads=adObject.GetComponent<GoogleMobileAdsDemoScript>();
 		Ads.HideBannerTop();
 		Ads.HideBannerAds ();
 		}
@@ -159,9 +159,9 @@ public RCC_Camera Rcc_Cam;
 		Destroy (gameObject.GetComponent <AudioListener> ());
 		s.AddComponent <AudioListener> ();
 		}
-		GameObject a1=GameObject.Find("Mobile_AD");
-		if(a1){
-		GoogleMobileAdsDemoScript  Ads=a1.GetComponent<GoogleMobileAdsDemoScript>();
+		GameObject adObject=GameObject.Find("Mobile_AD");
+		if(adObject){
+		GoogleMobileAdsDemoScript  Ads=adObject.GetComponent<GoogleMobileAdsDemoScript>();
 		// Shows an interstitial ad before leaving for the menu.
 		Ads.Show_I();
 		}
@@ -300,10 +300,10 @@ public void Game_Win(){
 	}
 	public void First_Health(){
 		ClickSound ();
-		int c = 150;
+		int price = 150;
 		// The price is checked before subtracting, so the coin total never goes below 0 here.
-		if (c <= PlayerPrefs.GetInt ("Total_Coin")) {
-			PlayerPrefs.SetInt ("Total_Coin", PlayerPrefs.GetInt ("Total_Coin") - c);
+		if (price <= PlayerPrefs.GetInt ("Total_Coin")) {
+			PlayerPrefs.SetInt ("Total_Coin", PlayerPrefs.GetInt ("Total_Coin") - price);
 			// Restores a quarter of the life bar. Second_Health pays double for a half.
 			CarLife.fillAmount = .25f;
 			GameOverCanvas.enabled = false;
@@ -316,9 +316,9 @@ public void Game_Win(){
 	}
 	public void Second_Health(){
 		ClickSound ();
-		int c = 300;
-		if (c <= PlayerPrefs.GetInt ("Total_Coin")) {
-			PlayerPrefs.SetInt ("Total_Coin", PlayerPrefs.GetInt ("Total_Coin") - c);
+		int price = 300;
+		if (price <= PlayerPrefs.GetInt ("Total_Coin")) {
+			PlayerPrefs.SetInt ("Total_Coin", PlayerPrefs.GetInt ("Total_Coin") - price);
 			CarLife.fillAmount = .5f;
 			GameOverCanvas.enabled = false;
 			Time.timeScale = 1;
@@ -345,9 +345,9 @@ public void Game_Win(){
 	}
 	public void First_Time(){
 		ClickSound ();
-		int c = 150;
-		if (c <= PlayerPrefs.GetInt ("Total_Coin")) {
-			PlayerPrefs.SetInt ("Total_Coin", PlayerPrefs.GetInt ("Total_Coin") - c);
+		int price = 150;
+		if (price <= PlayerPrefs.GetInt ("Total_Coin")) {
+			PlayerPrefs.SetInt ("Total_Coin", PlayerPrefs.GetInt ("Total_Coin") - price);
 			// 150 coins buy 20 s, 300 buy 45 s, and a video gives 100 s. Each replaces the time
 			// left rather than adding to it.
 			TimerCounter = 20f;
@@ -361,9 +361,9 @@ public void Game_Win(){
 	}
 	public void Second_Time(){
 		ClickSound ();
-		int c = 300;
-		if (c <= PlayerPrefs.GetInt ("Total_Coin")) {
-			PlayerPrefs.SetInt ("Total_Coin", PlayerPrefs.GetInt ("Total_Coin") - c);
+		int price = 300;
+		if (price <= PlayerPrefs.GetInt ("Total_Coin")) {
+			PlayerPrefs.SetInt ("Total_Coin", PlayerPrefs.GetInt ("Total_Coin") - price);
 			TimerCounter = 45f;
 			TimeUpCanvas.enabled = false;
 			Time.timeScale = 1;

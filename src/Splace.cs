@@ -30,8 +30,8 @@ public class Splace : MonoBehaviour {
 			PlayerPrefs.SetInt ("soundImage", 0);
 		}
 		Time.timeScale = 1f;
-		int sound2 = PlayerPrefs.GetInt ("allSound");
-		if (sound2 == 1) {
+		int allSound = PlayerPrefs.GetInt ("allSound");
+		if (allSound == 1) {
 			// OneTimeSound 0 marks a fresh arrival. Home_Click sets it to 0, so the music state is
 			// applied again. Otherwise only the icons are synced.
 			if (PlayerPrefs.GetInt ("OneTimeSound") == 0) {
@@ -57,9 +57,9 @@ public class Splace : MonoBehaviour {
 		// hidden.
 		yield return new WaitForSeconds(0.1f);
 		//hide ad
-		GameObject a1=GameObject.Find("Mobile_AD");
-		if(a1){
-		GoogleMobileAdsDemoScript  Ads=a1.GetComponent<GoogleMobileAdsDemoScript>();
+		GameObject adObject=GameObject.Find("Mobile_AD");
+		if(adObject){
+		GoogleMobileAdsDemoScript  Ads=adObject.GetComponent<GoogleMobileAdsDemoScript>();
 		Ads.HideBannerTop();
 		Ads.HideBannerAds ();
 		}
